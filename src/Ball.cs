@@ -365,6 +365,11 @@ public class Ball : MonoBehaviour
     // 壁に当たった時
     public void OnCollisionEnter2D(Collision2D collision)
     {
+        // 床で跳ね返った時だけ加速
+        if(collision.gameObject.tag == Define.TAG_NAME_REFLECT)
+        {
+            Acceleration();
+        }
     }
 
     public void SetScaleAndSpeed()

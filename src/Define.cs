@@ -16,7 +16,7 @@ public class Define
 		/// e.g. 10^72 cannot be written as a numeric literal.
 		/// </summary>
 		public ValueData(string v, string unit) {
-			Value = new System.Numerics.BigInteger(v);
+			Value = System.Numerics.BigInteger.Parse(v);
 			Unit = unit;
 		}
 	}
@@ -191,6 +191,9 @@ public class Define
     /// </summary>
     public static readonly string ADMOB_RECTANGLE2_ID = "YOUR_ADMOB_RECTANGLE2_ID";
     public static readonly string ADMOB_INST_ID = "YOUR_ADMOB_INTERSTITIAL_ID";
+    //矩形広告
+    public static readonly string URL_AD_RECTANGLE_POPUP = "YOUR_AD_RECTANGLE_POPUP_URL";
+    public static readonly string URL_AD_RECTANGLE = "YOUR_AD_RECTANGLE_URL";
 
     //データ初期化----------------------------------------------------------[
 	//アプリ上の能力
@@ -587,7 +590,7 @@ public class Define
 	public static readonly float PowerUpTapRate = 0.01f;
 
 	//レベルアップタイミング
-	public static readonly System.Numerics.BigInteger LevelupRate = new System.Numerics.BigInteger("33000000000");
+	public static readonly System.Numerics.BigInteger LevelupRate = System.Numerics.BigInteger.Parse("33000000000");
 
 	//POWER UP時エフェクトの番号が変わるテーブル
 	public static readonly int[] PowerUpEffectTable = {10, 8, 20, 9, 30, 10, 40, 11, 50, 12, 60, 13, 70, 14, 80, 15, 90, 16, 100, 17};
@@ -674,6 +677,8 @@ public class Define
 	public static readonly string EFT_DEAD				= "Prefab/Effect/dead";
 	public static readonly string EFT_BOOST_FIRST		= "Prefab/Effect/boost_first";
 	public static readonly string EFT_BOOST_SECOND		= "Prefab/Effect/boost_second";
+	public static readonly string EFT_BULLET			= "Prefab/Effect/bullet";
+	public static readonly string EFT_TAP_END			= "Prefab/Effect/tap_end";
 
 	//傷を受けた時のサウンド
 	public static readonly string SOUND_BREAK_ENEMY		= "Sound/Se/break_enemy";

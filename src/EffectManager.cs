@@ -94,6 +94,8 @@ public class EffectManager : Singleton<EffectManager>
 		EFT_POWERUP7,
 		EFT_POWERUP8,
 		EFT_POWERUP9,
+		EFT_BULLET,
+		EFT_TAP_END,
 
 		MAX
     };
@@ -122,6 +124,8 @@ public class EffectManager : Singleton<EffectManager>
 		Define.EFT_POWERUP7,
 		Define.EFT_POWERUP8,
 		Define.EFT_POWERUP9,
+		Define.EFT_BULLET,
+		Define.EFT_TAP_END,
 	};
 
 	/// <summary>
@@ -148,6 +152,8 @@ public class EffectManager : Singleton<EffectManager>
 		1,
 		1,
 		1,
+		20,		//EFT_BULLET
+		1,		//EFT_TAP_END
 	};
 
 	private Transform _Effect;

@@ -52,7 +52,7 @@ public class ParameterManager : Singleton<ParameterManager>
 		_Save = Singleton<SaveManager>.Instance;
 
 		PlayNum = _Save.Param.PlayNum;
-		Point = new BigInteger( _Save.Param.Point );
+		Point = BigInteger.Parse( _Save.Param.Point );
 
 		_BallLevel[0] = _Save.Param.BallSize;
 		_BallLevel[1] = _Save.Param.BallPower;
@@ -95,7 +95,7 @@ public class ParameterManager : Singleton<ParameterManager>
 		// ポイントを確定
 		GetPoint = GetPoint * ( int )( Define.CalcEnergy.RateD * 100f ) / 100;
 		Point += GetPoint;
-		BigInteger total = new BigInteger( _Save.Param.TotalPoint ) + GetPoint;
+		BigInteger total = BigInteger.Parse( _Save.Param.TotalPoint ) + GetPoint;
 
 		// セーブ
 		_Save.Param.PlayNum = PlayNum;

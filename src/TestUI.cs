@@ -22,8 +22,8 @@ public class TestUI : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		_Start = new System.Numerics.BigInteger(StartValue);
-		_End = new System.Numerics.BigInteger(EndValue);
+		_Start = System.Numerics.BigInteger.Parse(StartValue);
+		_End = System.Numerics.BigInteger.Parse(EndValue);
 		UpdateValue();
 	}
 	
@@ -53,8 +53,8 @@ public class TestUI : MonoBehaviour {
 
 	public void OnTapSet() {
 		Singleton<UIManager>.Instance.IsTapButton = true;
-		_Start = new System.Numerics.BigInteger(StartValue);
-		_End = new System.Numerics.BigInteger(EndValue);
+		_Start = System.Numerics.BigInteger.Parse(StartValue);
+		_End = System.Numerics.BigInteger.Parse(EndValue);
 		UpdateValue();
 	}
 

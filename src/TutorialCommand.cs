@@ -126,13 +126,13 @@ public class TutorialCommand
     };
 
     /// <summary>
-    /// Save comes first so that a restart resumes at the Result2 table, which is case 1 in
+    /// Save comes first so that a restart resumes at the Result2 table, which is case 2 in
     /// TutorialManager.Start. Point runs only after ShowAd and a short wait.
     /// </summary>
     public static List<Data> Tutorial4 = new List<Data>()
     {
         new Data(){Command = Cmd.WaitResult,Param = 1},
-        new Data(){Command = Cmd.Save,Param = 1},
+        new Data(){Command = Cmd.Save,Param = 2},
         new Data(){Command = Cmd.TextTap,Param = 0},
         new Data(){Command = Cmd.TextTap,Param = 1},
         new Data(){Command = Cmd.TextTap,Param = 2},

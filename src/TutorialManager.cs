@@ -341,7 +341,7 @@ public class TutorialManager : Singleton<TutorialManager>
                 break;
 
             case TutorialCommand.Cmd.ShowAd:
-                AdRectangleResult.Show();
+                AdRectangle.Show(AdRectangle.AdType.Result);
                 _Result = () =>
                 {
                     return true;

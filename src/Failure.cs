@@ -1,0 +1,6 @@
+/// <summary>
+/// Popup shown when the ball drops out during play.
+/// </summary>
+public class Failure : PopupBase
+{
+}

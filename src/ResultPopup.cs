@@ -1,0 +1,6 @@
+/// <summary>
+/// Popup shown by UIManager.OnSuccess.
+/// </summary>
+public class ResultPopup : PopupBase
+{
+}

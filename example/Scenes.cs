@@ -114,8 +114,9 @@ public static class Scenes
         Box("Ceiling", stage, 10, 17, 20, 2);
         Box("Floor", stage, 10, 0, 16, 2).tag = Define.TAG_NAME_REFLECT;
 
-        // The column above it: one enemy per row, in table order.
-        float y = 20f;
+        // The column above the point where the tutorial holds the shot: one enemy per row, in
+        // table order.
+        float y = Define.TutorialShotBallPosY;
         foreach (var row in Define.Enemy)
         {
             var go = Obj("Enemy" + row.ID, null);

@@ -64,8 +64,12 @@ public class TutorialTests : GameTest
         Frames(2);
         Assert.Equal(2, SaveManager.Instance.Config.TutorialNo);
         var point = Param.Point;
+        // During a fade the ShowAd step's view stays visible.
+        FadeManager.Instance.IsTransition = true;
         foreach (var line in TutorialMessage.Text4.Take(3)) Read(line);
         Until(() => Tutorial.CurrentCmd == TutorialCommand.Cmd.TapButton);
+        var views = (WebViewObject[])typeof(AdRectangle).GetField("_WebView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        Assert.True(views[(int)AdRectangle.AdType.Result].IsVisible);
         Assert.Equal(point + 1000, Param.Point);
         Assert.Equal((point + 1000).ToString(), SaveManager.Instance.Param.Point);
         Assert.True(Engine.Click("Shop"));

@@ -120,7 +120,11 @@ public class EnemyBase : MonoBehaviour
 			ball.IsWaitCrashEffect = true;
 			eft.GetComponent<EffectAutoDelete>().Callback = () => ball.IsWaitCrashEffect = false;
 
-			Singleton<TutorialManager>.Instance.RunBoss( index );
+			// 物語はチュートリアル中の表を上書きしないよう、チュートリアル外でだけ流す
+			if( !Singleton<TutorialManager>.Instance.IsTutorial )
+			{
+				Singleton<TutorialManager>.Instance.RunBoss( index );
+			}
 			param.StageProgress = System.Math.Max( param.StageProgress, index + 1 );
 		}
 

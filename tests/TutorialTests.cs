@@ -54,7 +54,6 @@ public class TutorialTests : GameTest
 
         // Shot table: held at the top while the hint shows, then the flight goes on.
         Until(() => Game.StatusGame == GameManager.Status.PrepareShot, bounce: true);
-        Param.Energy = 100;
         Until(() => Body.isKinematic && Tutorial.CurrentCmd == TutorialCommand.Cmd.TextTap);
         Assert.Equal(Define.TutorialShotBallPosY, Game.BallObject.transform.position.y);
         Read(TutorialMessage.Text3[0]);
@@ -91,7 +90,6 @@ public class TutorialTests : GameTest
         Assert.Equal(TutorialCommand.Type.Result2, Tutorial.Type);
         Until(() => Active("TapToStart"));
         PlayToShot();
-        Param.Energy = 100;
         Until(() => Game.StatusGame == GameManager.Status.Result);
         Read(TutorialMessage.Text5[0]);
         Assert.Equal(Define.TUTORIAL_LAST_NO, SaveManager.Instance.Config.TutorialNo);

@@ -10,9 +10,9 @@ public class DebugButton : MonoBehaviour
 
 /// <summary>
 /// Names a method plus a label and its arguments; can be applied more than once to the same
-/// property.
+/// field.
 /// </summary>
-[AttributeUsage( AttributeTargets.Property, Inherited = true, AllowMultiple = true )]
+[AttributeUsage( AttributeTargets.Field, Inherited = true, AllowMultiple = true )]
 public sealed class ButtonAttribute : PropertyAttribute
 {
 	public string Function { get; private set; }

@@ -207,7 +207,7 @@ public class EffectManager : Singleton<EffectManager>
 
 				for(int j = 0; j < listActive.Count; j ++)
 				{
-					if(!listActive[j].activeSelf)
+					if(null == listActive[j] || !listActive[j].activeSelf)
 					{
 						GameObject go = listActive[j];
 						listPool.Add(go);

@@ -228,7 +228,7 @@ public class ParameterManager : Singleton<ParameterManager>
 			double energy = gro * BoundNum * data.RateA + pow * data.RateB + spe * data.RateC;
 
 			// 最初の少数が0.1以上なら切り上げる
-			energy = System.Math.Ceiling( energy * 10f ) * 0.1f;
+			energy = System.Math.Ceiling( System.Math.Floor( energy * 10f ) / 10f );
 
 			Energy = ( ulong )energy;
 		}

@@ -31,7 +31,7 @@ public class RankingUtility
                     lb.id = Define.RANKING_ID;
                     lb.LoadScores(new System.Action<bool>((bool result) =>
                     {
-                        if (CallbackRanking != null)
+                        if (result && CallbackRanking != null)
                             CallbackRanking(lb.localUserScore.rank);
                     })
                     );
@@ -63,7 +63,7 @@ public class RankingUtility
                 // スコアのロード、これをしないと順位を取れない
                 lb.LoadScores(new System.Action<bool>((bool result) =>
                     {
-                        if (CallbackRanking != null)
+                        if (result && CallbackRanking != null)
                             CallbackRanking(lb.localUserScore.rank);
                     })
                 );

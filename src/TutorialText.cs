@@ -71,11 +71,11 @@ public class TutorialText : MonoBehaviour
             }
             string message = _Message.Substring(0, length);
             int substr = message.LastIndexOf("<");
-            // When the cut would end right after a "<", the reveal jumps past the next closing tag
+            // When the cut would end inside a tag, the reveal jumps past the next closing tag
             // so that partial rich-text markup is never shown.
-            if (substr >= 0 && substr == message.Length - 1)
+            if (substr >= 0 && message.IndexOf(">", substr) < 0)
             {
-                substr = _Message.IndexOf("</", substr + 1);
+                substr = _Message.IndexOf("</", substr);
                 substr = _Message.IndexOf(">", substr + 1);
                 _Timer = substr + 1;
                 message = _Message.Substring(0, (int)_Timer);

@@ -85,6 +85,18 @@ public class SurfaceTests : GameTest
         RankingUtility.ShowLeaderboardUI();
         Assert.Contains("Leaderboard:", Printed);
         Assert.DoesNotContain("987654321987", Printed);
+
+        // Signed out on the platform's side: the report and the load fail, and no rank is given.
+        var user = typeof(Social).GetField("_LocalUser", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        user.GetType().GetField("authenticated").SetValue(user, false);
+        var ranks = 0;
+        Action<int> count = rank => ranks++;
+        RankingUtility.CallbackRanking += count;
+        RankingUtility.ReportScore(5);
+        Assert.Equal(0, ranks);
+        RankingUtility.Auth();
+        RankingUtility.CallbackRanking -= count;
+        Assert.Equal(1, ranks);
     }
 
     [Fact]

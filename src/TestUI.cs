@@ -6,7 +6,7 @@ public class TestUI : MonoBehaviour {
 	/// <summary>
 	/// Amount moved from _Start to _End on each frame while positive; it is set only by OnTapStart.
 	/// </summary>
-	private System.Numerics.BigInteger _Tmp = 0;
+	private System.Numerics.BigInteger _Step = 0;
 	public string StartValue;
 	public string EndValue;
 
@@ -32,11 +32,11 @@ public class TestUI : MonoBehaviour {
 		// Each frame moves a fixed step, about 1/30 of the starting value; the last step is cut to
 		// what is left, so _Start ends at 0 and never goes negative. E.g. 100 gives steps of 3 and
 		// a final step of 1.
-		if (_Tmp > 0) {
-			var val = _Tmp;
+		if (_Step > 0) {
+			var val = _Step;
 			if (val > _Start) {
 				val = _Start;
-				_Tmp = 0;
+				_Step = 0;
 			}
 			_Start -= val;
 			_End += val;
@@ -61,6 +61,6 @@ public class TestUI : MonoBehaviour {
 	public void OnTapStart() {
 		Singleton<UIManager>.Instance.IsTapButton = true;
 		// Integer division: a start value below 30 gives 0, so nothing moves.
-		_Tmp = _Start / 30;
+		_Step = _Start / 30;
 	}
 }

@@ -48,10 +48,10 @@ public class UIManager : Singleton<UIManager>
         StackPopup = 0;
 
 
-        GameObject temp = GameObject.Find("Canvas");
-        _Failure = temp.GetComponent<Failure>();
-        _Success = temp.GetComponent<ResultPopup>();
-        _Result = temp.GetComponent<Result>();
+        GameObject canvas = GameObject.Find("Canvas");
+        _Failure = canvas.GetComponent<Failure>();
+        _Success = canvas.GetComponent<ResultPopup>();
+        _Result = canvas.GetComponent<Result>();
     }
 	
 	// Update is called once per frame

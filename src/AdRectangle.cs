@@ -25,7 +25,7 @@ public class AdRectangle : MonoBehaviour
 	/// Indexed by (int)AdType, so its length must match the number of real AdType values and the
 	/// URL array order.
 	/// </summary>
-	private	static			WebViewObject[] _WebView = new WebViewObject[2];
+	private	static			WebViewObject[] _WebView = new WebViewObject[(int)AdType.Max];
 
 	private			string[] URL              = new string[]{ Define.URL_AD_RECTANGLE_POPUP, Define.URL_AD_RECTANGLE };
 	private readonly int     Width            = 900;

@@ -143,13 +143,13 @@ public class Ball : MonoBehaviour
             var release = 0.0f;
             // Energy is capped before ToInt32, so the conversion only ever sees values below
             // MaxReleaseSpeed. For example, energy 7 gives a launch speed of 20 + 7 = 27.
-            if(_Param.Energy >= (BigInteger)(int)Define.MaxReleaseSpeed)
+            if(_Param.Energy >= (int)Define.MaxReleaseSpeed)
             {
                 release = Define.MaxReleaseSpeed;
             }
             else
             {
-                release = System.Numerics.BigInteger.ToInt32(_Param.Energy);
+                release = BigInteger.ToInt32(_Param.Energy);
             }
             _FirstSpeed = ShotDefaultSpeed + release;
             _Rigid.velocity = new Vector2(0, _FirstSpeed);
@@ -502,11 +502,11 @@ public class Ball : MonoBehaviour
             {
                 // Integer arithmetic: the gain is Vital times ceil(rate*100) divided by 100. For
                 // example, Vital 50 with a rate of 0.01 gives 50/100 = 0.
-                var addVital = Vital * (BigInteger)(int) System.Math.Ceiling(Define.PowerUpTapRate * 100) / (BigInteger) 100;
+                var addVital = Vital * (int) System.Math.Ceiling(Define.PowerUpTapRate * 100) / 100;
                 // When the integer gain rounds to zero, the fractional gain is banked across taps
                 // and paid out one whole unit at a time. ToInt32 is only reached here with a small
                 // Vital.
-                if (addVital <= (BigInteger)0)
+                if (addVital <= 0)
                 {
                     _ButtonTapAdd += BigInteger.ToInt32(Vital) * Define.PowerUpTapRate;
                     if (_ButtonTapAdd >= 1.0f)

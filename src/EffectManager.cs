@@ -171,9 +171,9 @@ public class EffectManager : Singleton<EffectManager>
         // built.
         _Effect = GameObject.Find(Define.HIERARCHY_PARTICLE).transform;
 
-		GameObject[] preba = new GameObject[(int)Def.MAX];
+		GameObject[] prefab = new GameObject[(int)Def.MAX];
 		for(int i = 0; i < (int)Def.MAX; i ++){
-			preba[i] = Resources.Load(_Path[i]) as GameObject;
+			prefab[i] = Resources.Load(_Path[i]) as GameObject;
 		}
 
 		//Poolのリスト
@@ -182,7 +182,7 @@ public class EffectManager : Singleton<EffectManager>
 			List<GameObject> pool = new List<GameObject>();
 			for (int j = 0; j < _PoolNum[i]; j ++)
 			{
-				GameObject obj = Instantiate(preba[i]) as GameObject;
+				GameObject obj = Instantiate(prefab[i]);
 				obj.SetActive(false);
 
 				pool.Add(obj);

@@ -15,8 +15,8 @@ public class ParameterManager : Singleton<ParameterManager>
 	/// <summary>
 	/// Indexes 0 to 3 are size, power, speed and growth, and match Define.ItemType.
 	/// </summary>
-	private int[] _BallLevel = new int[4];
-	private BigInteger[] _BallPrice = new BigInteger[4];
+	private int[] _BallLevel = new int[(int)Define.ItemType.Max];
+	private BigInteger[] _BallPrice = new BigInteger[(int)Define.ItemType.Max];
 
 	//==========================================================
 	// プロパティー
@@ -222,8 +222,8 @@ public class ParameterManager : Singleton<ParameterManager>
 		// each rate is truncated to one decimal.
 		if( BallGrowth <= 150 && BallPower <= 150 )
 		{
-			double gro = ( double )System.Math.Pow( itemGro.PowerRate, BallGrowth - 1 ) * itemGro.Power;
-			double pow = ( double )System.Math.Pow( itemPow.PowerRate, BallPower - 1 ) * itemPow.Power;
+			double gro = System.Math.Pow( itemGro.PowerRate, BallGrowth - 1 ) * itemGro.Power;
+			double pow = System.Math.Pow( itemPow.PowerRate, BallPower - 1 ) * itemPow.Power;
 			double spe = GetRateFirstSpeed() * ( 1f + data.RateSpeed * BoundNum ) * System.Math.Pow( Define.JustShotRate, JustBoundNum );
 			double energy = gro * BoundNum * data.RateA + pow * data.RateB + spe * data.RateC;
 
@@ -274,10 +274,7 @@ public class ParameterManager : Singleton<ParameterManager>
 	public float GetBallSize()
 	{
 		// サイズの倍率
-		float baseSize = Define.BallScaling;
-		float size = baseSize * GetRateSize();
-
-		return size;
+		return Define.BallScaling * GetRateSize();
 	}
 
 	/// <summary>
